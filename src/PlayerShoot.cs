@@ -43,7 +43,7 @@ public class PlayerShoot : NetworkBehaviour {
 
         // The name must be set before Spawn so the value is present when the object is created on
         // clients.
-        bullet.GetComponent<BulletControllerNetwork>().NetworkpowerName = "Bullet" + transform.name;
+        bullet.GetComponent<BulletControllerNetwork>().powerName = "Bullet" + transform.name;
 
         // Spawn the bullet on the Clients
         NetworkServer.Spawn(bullet);
@@ -64,7 +64,7 @@ public class PlayerShoot : NetworkBehaviour {
             transform.position - transform.right * 1.5f,
             transform.rotation);
 
-        mine.GetComponent<MineControllerNetwork>().NetworkpowerName = "Bullet" + transform.name;
+        mine.GetComponent<MineControllerNetwork>().powerName = "Bullet" + transform.name;
 
         // Spawn the mine on the Clients
         NetworkServer.Spawn(mine);
@@ -82,7 +82,7 @@ public class PlayerShoot : NetworkBehaviour {
             transform.position + transform.right * 1.2f,
             transform.rotation);
 
-        missile.GetComponent<MissileContollerNetwork>().NetworkpowerName = "Bullet" + transform.name;
+        missile.GetComponent<MissileContollerNetwork>().powerName = "Bullet" + transform.name;
 
         // Spawn the missile on the Clients
         NetworkServer.Spawn(missile);
@@ -100,7 +100,7 @@ public class PlayerShoot : NetworkBehaviour {
             transform.position + transform.right * 1.2f,
             transform.rotation);
 
-        rocket.GetComponent<RocketControllerNetwork>().NetworkpowerName = "Bullet" + transform.name;
+        rocket.GetComponent<RocketControllerNetwork>().powerName = "Bullet" + transform.name;
 
         // Spawn the rocket on the Clients
         NetworkServer.Spawn(rocket);

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class background : MonoBehaviour {
 
-	GameObject player;
+	protected GameObject player;
 	int width;
 	int height;
 	// Use this for initialization
