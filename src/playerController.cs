@@ -413,23 +413,19 @@ public class playerController : MonoBehaviour
 				}
 			} else if (other.tag == "bullet") {
 				noHit = false;
-				// Health is tested before the bullet's damage is applied. So a bullet only kills
-				// once the bar is already at or below 0, and the hit that empties the bar does
-				// not.
+				GetComponent<AudioSource>().PlayOneShot(bulletHit, 0.5f);
+				Destroy (other.gameObject);
+				// Bullet damage per plane: 0.2, 0.15 or 0.1. That is 15, 20 or 30 hits from a
+				// full bar.
+				if (PlaneSelect == 1) {
+					healthBarInner.transform.localScale = new Vector3 (healthBarInner.transform.localScale.x - 0.2f, healthBarInner.transform.localScale.y, healthBarInner.transform.localScale.z);
+				} else if (PlaneSelect == 5 || PlaneSelect == 3) {
+					healthBarInner.transform.localScale = new Vector3 (healthBarInner.transform.localScale.x - 0.15f, healthBarInner.transform.localScale.y, healthBarInner.transform.localScale.z);
+				} else {
+					healthBarInner.transform.localScale = new Vector3 (healthBarInner.transform.localScale.x - 0.1f, healthBarInner.transform.localScale.y, healthBarInner.transform.localScale.z);
+				}
 				if (healthBarInner.transform.localScale.x <= 0) {
 					PlayerDeath ();
-				} else {
-					GetComponent<AudioSource>().PlayOneShot(bulletHit, 0.5f);
-					Destroy (other.gameObject);
-					// Bullet damage per plane: 0.2, 0.15 or 0.1. That is 15, 20 or 30 hits from a
-					// full bar.
-					if (PlaneSelect == 1) {
-						healthBarInner.transform.localScale = new Vector3 (healthBarInner.transform.localScale.x - 0.2f, healthBarInner.transform.localScale.y, healthBarInner.transform.localScale.z);
-					} else if (PlaneSelect == 5 || PlaneSelect == 3) {
-						healthBarInner.transform.localScale = new Vector3 (healthBarInner.transform.localScale.x - 0.15f, healthBarInner.transform.localScale.y, healthBarInner.transform.localScale.z);
-					} else {
-						healthBarInner.transform.localScale = new Vector3 (healthBarInner.transform.localScale.x - 0.1f, healthBarInner.transform.localScale.y, healthBarInner.transform.localScale.z);
-					}
 				}
 			} else if (other.tag == "missile1" || other.tag == "temp") {
 				noHit = false;

@@ -53,6 +53,8 @@ public class rocketPointer : MonoBehaviour {
             pointer.GetComponent<Image>().enabled = true;
         }
         transformScreenPos = Camera.main.WorldToScreenPoint(transform.position);
+        // The marker shows unless the first branch below finds the rocket on screen.
+        pointer.SetActive(true);
         // Every comparison below is strict, so a point lying exactly on a box edge matches no
         // branch and the marker keeps its last position.
         if (transformScreenPos.x < playerScreenPos.x + width
@@ -62,8 +64,7 @@ public class rocketPointer : MonoBehaviour {
                                                                                                 transformScreenPos.y < playerScreenPos.y + height
                                                                       &&
                                                                         transformScreenPos.y > playerScreenPos.y - height) {
-            // Only this branch calls SetActive. None of the branches below reactivates the marker,
-            // so once it has been hidden it stays hidden.
+            // On screen the marker is hidden.
             pointer.SetActive(false);
         } else if (transformScreenPos.y > playerScreenPos.y - height
                                                           &&

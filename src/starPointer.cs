@@ -29,12 +29,10 @@ public class starPointer : MonoBehaviour {
         pointer.transform.SetParent(GameObject.Find("Canvas").transform, false);
     }
     void LateUpdate() {
-        // The test compares absolute coordinates rather than taking the difference, so positions
-        // mirrored across an axis look close. For example, x = 25 and x = -25 give a distance of
-        // 0.
-        if (Mathf.Abs(Mathf.Abs(player.transform.position.x) - Mathf.Abs(transform.position.x)) > 30
+        // The distance from the player is the difference of the coordinates, on each axis.
+        if (Mathf.Abs(player.transform.position.x - transform.position.x) > 30
                                                                                                  ||
-                                                                                                   Mathf.Abs(Mathf.Abs(player.transform.position.y) - Mathf.Abs(transform.position.y)) > 30) {
+                                                                                                   Mathf.Abs(player.transform.position.y - transform.position.y) > 30) {
             Destroy(pointer);
             // The int overload of Random.Range gives an offset from -20 to 19 on each axis, so the
             // new star lands well within the 30-unit respawn limit. It is placed at z = -5.
