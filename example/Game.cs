@@ -53,7 +53,7 @@ public static partial class Scenes
         });
         Object.Instantiate(star, new Vector3(8, 5, -5), Quaternion.identity).name = "star";
 
-        foreach (Vector3 at in new[] { new Vector3(12, 0, -5), new Vector3(-10, 8, -5), new Vector3(0, -12, -5) })
+        foreach (Vector3 at in new[] { new Vector3(12, 4, -5), new Vector3(-10, 8, -5), new Vector3(0, -12, -5) })
         {
             GameObject powerUp = Obj("powerUp", tag: "powerUp", x: at.x, y: at.y, z: at.z);
             Add<SpriteRenderer>(powerUp, r => r.sprite = Blank("PowerUp"));
