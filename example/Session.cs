@@ -27,22 +27,19 @@ public class Session
 
     readonly TextWriter output;
     int nextConnection = 1;
+    bool loaded;
 
     public Session(TextWriter output)
     {
         this.output = output;
         Engine.Reset();
-        Engine.sceneBuilder = Scenes.Build;
+        Engine.sceneBuilder = index =>
+        {
+            Scenes.Build(index);
+            loaded = true;
+        };
         Engine.sceneNames = Scenes.Names;
-        Load(0);
-    }
-
-    /// <summary>Loads a scene and shows its first frame, so that its scripts have started.</summary>
-    static void Load(int index)
-    {
-        if (index < 0 || index >= Scenes.Names.Length) throw new ArgumentException("no scene " + index);
-        SceneManager.LoadScene(index);
-        Engine.Frame(1f / 60);
+        Execute("scene 0");
     }
 
     public bool Quit => Engine.quitRequested;
@@ -52,11 +49,16 @@ public class Session
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return;
         string rest = string.Join(" ", words.Skip(1));
+        loaded = false;
         try
         {
             switch (words[0])
             {
-                case "scene": Load(int.Parse(words[1])); break;
+                case "scene":
+                    int index = int.Parse(words[1]);
+                    if (index < 0 || index >= Scenes.Names.Length) throw new ArgumentException("no scene " + index);
+                    SceneManager.LoadScene(index);
+                    break;
                 case "call": Call(words.Skip(1).ToArray()); break;
                 case "run": Engine.Run(Number(words[1])); break;
                 case "touch":
@@ -103,6 +105,8 @@ public class Session
         {
             output.WriteLine(e.Message);
         }
+        // A scene a command loaded shows its first frame, so that its scripts have started.
+        if (loaded && words[0] != "run") Engine.Frame(1f / 60);
     }
 
     static float Number(string word) => float.Parse(word, CultureInfo.InvariantCulture);
