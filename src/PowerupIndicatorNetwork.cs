@@ -37,7 +37,8 @@ public class PowerupIndicatorNetwork : MonoBehaviour
             // arrow sits on that side, at 0 degrees for right, 90 for up, 45 for the top-right corner.
             float sideX = screenPos.x > playerScreenPos.x + width ? 1 : screenPos.x < playerScreenPos.x - width ? -1 : 0;
             float sideY = screenPos.y > playerScreenPos.y + height ? 1 : screenPos.y < playerScreenPos.y - height ? -1 : 0;
-            pointers[i].SetActive(sideX != 0 || sideY != 0);
+            // A power-up that has been taken is hidden until it comes back, and so is its arrow.
+            pointers[i].SetActive((sideX != 0 || sideY != 0) && powerUps[i].GetComponent<SpriteRenderer>().enabled);
             pointers[i].transform.position = new Vector3(Mathf.Clamp(screenPos.x, playerScreenPos.x - width, playerScreenPos.x + width),
                 Mathf.Clamp(screenPos.y, playerScreenPos.y - height, playerScreenPos.y + height), 0);
             pointers[i].transform.eulerAngles = new Vector3(0, 0, Mathf.Atan2(sideY, sideX) * Mathf.Rad2Deg);
