@@ -176,6 +176,8 @@ public class CollisionDetection : NetworkBehaviour
     void RpcDestroySheild()
     {
         this.transform.tag = "Player";
+        // The next shield takes five bullets again, whatever removed this one.
+        sheildCounter = 0;
     }
 
     [Command]
