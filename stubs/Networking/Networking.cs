@@ -42,7 +42,6 @@ namespace UnityEngine.Networking
         [NonSerialized] internal Dictionary<FieldInfo, object> syncedValues;
 
         public bool isServer => spawned;
-        public bool isClient => spawned;
         public bool isLocalPlayer => localPlayer;
         public NetworkConnection connectionToClient => connection;
 

@@ -9,7 +9,6 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public bool isKinematic;
-        public float mass = 1f;
         public float drag;
         [System.NonSerialized] internal Vector3 force;
 
@@ -65,8 +64,6 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
-
         public void Play() { }
 
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }

@@ -381,7 +381,7 @@ namespace UnityEngine
                 Vector3 force = body.force;
                 ConstantForce push = body.GetComponent<ConstantForce>();
                 if (push != null && push.enabled) force += body.transform.rotation * push.relativeForce;
-                body.velocity = (body.velocity + force / body.mass * dt) * Mathf.Clamp01(1 - body.drag * dt);
+                body.velocity = (body.velocity + force * dt) * Mathf.Clamp01(1 - body.drag * dt);
                 body.transform.position += body.velocity * dt;
                 body.force = Vector3.zero;
             }
