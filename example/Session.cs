@@ -90,10 +90,15 @@ public class Session
                 case "ad":
                     Advertisement.readyResult = rest == "none" ? null : Enum.Parse<ShowResult>(rest, true);
                     break;
-                case "join": Join(words[1], words.Length > 2 ? int.Parse(words[2]) : 1); break;
+                case "join":
+                    if (words.Length < 2) throw new ArgumentException("join NAME [PLANE]");
+                    Join(words[1], words.Length > 2 ? int.Parse(words[2]) : 1);
+                    break;
                 case "start": StartMatch(); break;
                 case "leave":
-                    NetworkServer.DestroyPlayersForConnection(Find(rest).GetComponent<NetworkBehaviour>().connectionToClient);
+                    NetworkBehaviour plane = Find(rest).GetComponent<NetworkBehaviour>();
+                    if (plane == null || plane.connectionToClient == null || plane.isLocalPlayer) throw new ArgumentException(rest + " is not a remote player");
+                    NetworkServer.DestroyPlayersForConnection(plane.connectionToClient);
                     output.WriteLine(rest + " left");
                     break;
                 default:
@@ -101,9 +106,9 @@ public class Session
                     break;
             }
         }
-        catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException || e is InvalidOperationException)
+        catch (Exception e)
         {
-            output.WriteLine(e.Message);
+            output.WriteLine(e is ArgumentException || e is FormatException ? e.Message : $"{e.GetType().Name}: {e.Message}");
         }
         // A scene a command loaded shows its first frame, so that its scripts have started.
         if (loaded && words[0] != "run") Engine.Frame(1f / 60);
@@ -176,7 +181,7 @@ public class Session
 
     static LobbyManager Lobby() =>
         Engine.ActiveObjects().Select(o => o.GetComponent<LobbyManager>()).FirstOrDefault(m => m != null)
-        ?? throw new InvalidOperationException("no lobby: load scene 2 first");
+        ?? throw new ArgumentException("no lobby: load scene 2 first");
 
     /// <summary>A remote client joins; its lobby player takes what that client's lobby sends.</summary>
     void Join(string name, int plane)
