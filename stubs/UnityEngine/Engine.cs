@@ -107,9 +107,10 @@ namespace UnityEngine
                 pendingLoad = () => LoadScene(index, then);
                 return;
             }
+            // A few rounds, so that what scripts make while they are destroyed (explosions) goes too.
             for (int round = 0; round < 3; round++)
             {
-                GameObject[] doomed = objects.Where(o => o.transform.parent == null && !o.isPrefab && !o.Root.keepOnLoad).ToArray();
+                GameObject[] doomed = objects.Where(o => o.transform.parent == null && !o.isPrefab && !o.keepOnLoad).ToArray();
                 if (doomed.Length == 0) break;
                 DestroyNow(doomed);
             }
