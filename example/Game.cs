@@ -62,10 +62,7 @@ public static partial class Scenes
 
         GameObject canvas = Ui("Canvas", null);
         GameObject player = Obj("Player", tag: "Player", z: -5);
-        Add<SpriteRenderer>(player, r => r.sprite = Blank("RedPlane"));
-        Add<Rigidbody>(player);
-        Box(player, 1.5f, 1f);
-        Add<AudioSource>(player);
+        PlaneBody(player, "RedPlane", 1.5f, 1f);
         var pc = player.AddComponent<playerController>();
         pc.speed = 5;
         pc.rotSpeed = 120;
@@ -160,10 +157,7 @@ public static partial class Scenes
     static GameObject EnemyPlane(string name, GameObject explosion, GameObject arrow)
     {
         GameObject plane = Obj(name, active: false, tag: "enemy", z: -5);
-        Add<SpriteRenderer>(plane, r => r.sprite = Blank("EnemyPlane"));
-        Add<Rigidbody>(plane);
-        Box(plane, 1.2f, 0.8f);
-        Add<AudioSource>(plane);
+        PlaneBody(plane, "EnemyPlane", 1.2f, 0.8f);
         var enemy = plane.AddComponent<enemyPlane>();
         enemy.mRotspeed = 90;
         enemy.Mspeed = 4.5f;

@@ -31,10 +31,7 @@ public static partial class Scenes
         GameObject explosion = Explosion("BigExplosion", 3);
         GameObject arrow = ArrowPrefab("Arrow");
         GameObject plane = Prefab("Plane", "Player");
-        Add<SpriteRenderer>(plane, r => r.sprite = Blank("OrangePlane"));
-        Add<Rigidbody>(plane);
-        Box(plane, 1.5f, 1f);
-        Add<AudioSource>(plane);
+        PlaneBody(plane, "OrangePlane", 1.5f, 1f);
         GameObject healthBarOuter = Obj("HealthBarOuter", plane, y: 1);
         GameObject healthBarInner = Obj("HealthBarInner", plane, y: 1);
         healthBarInner.transform.localScale = new Vector3(2, 1, 1);

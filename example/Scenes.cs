@@ -74,6 +74,15 @@ public static partial class Scenes
 
     static Sprite Blank(string name) => new Sprite(name);
 
+    /// <summary>What every plane has: its sprite, a body, a box and a sound source.</summary>
+    static void PlaneBody(GameObject plane, string sprite, float width, float height)
+    {
+        Add<SpriteRenderer>(plane, r => r.sprite = Blank(sprite));
+        Add<Rigidbody>(plane);
+        Box(plane, width, height);
+        Add<AudioSource>(plane);
+    }
+
     /// <summary>A field the editor fills in but scripts keep private ([SerializeField]).</summary>
     static void Set(object target, string field, object value)
     {
