@@ -372,7 +372,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Moves bodies by their velocity (forces and drag applied first), then sends OnTriggerEnter for boxes that start to overlap in x and y.</summary>
+        /// <summary>Moves bodies by their velocity (forces and drag applied first), then sends OnTriggerEnter for boxes that start to overlap, where at least one has a Rigidbody.</summary>
         static void StepPhysics(float dt)
         {
             GameObject[] live = ActiveObjects().ToArray();
@@ -394,8 +394,8 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Length; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    Rigidbody body = a.attachedRigidbody;
-                    if (body != null && body == b.attachedRigidbody || !Overlap((BoxCollider)a, (BoxCollider)b)) continue;
+                    // Neither with a Rigidbody, or both on one: no trigger.
+                    if (a.attachedRigidbody == b.attachedRigidbody || !Overlap((BoxCollider)a, (BoxCollider)b)) continue;
                     now.Add((a, b));
                     if (!touching.Contains((a, b))) entered.Add((a, b));
                 }
@@ -408,12 +408,27 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Boxes turned by their z rotation: apart when the gap shows on z or on an axis of either box.</summary>
         static bool Overlap(BoxCollider a, BoxCollider b)
         {
-            Vector3 pa = a.transform.position, pb = b.transform.position, sa = a.transform.lossyScale, sb = b.transform.lossyScale;
-            return Math.Abs(pa.x - pb.x) < (Math.Abs(a.size.x * sa.x) + Math.Abs(b.size.x * sb.x)) / 2
-                && Math.Abs(pa.y - pb.y) < (Math.Abs(a.size.y * sa.y) + Math.Abs(b.size.y * sb.y)) / 2;
+            Vector3 d = b.transform.position - a.transform.position, ha = Half(a), hb = Half(b);
+            if (Math.Abs(d.z) >= ha.z + hb.z) return false;
+            Vector3[] axes = { a.transform.right, a.transform.up, b.transform.right, b.transform.up };
+            foreach (Vector3 n in axes)
+            {
+                if (Math.Abs(Dot(d, n)) >= ha.x * Math.Abs(Dot(axes[0], n)) + ha.y * Math.Abs(Dot(axes[1], n))
+                    + hb.x * Math.Abs(Dot(axes[2], n)) + hb.y * Math.Abs(Dot(axes[3], n))) return false;
+            }
+            return true;
         }
+
+        static Vector3 Half(BoxCollider box)
+        {
+            Vector3 s = box.transform.lossyScale;
+            return new Vector3(Math.Abs(box.size.x * s.x), Math.Abs(box.size.y * s.y), Math.Abs(box.size.z * s.z)) / 2;
+        }
+
+        static float Dot(Vector3 u, Vector3 v) => u.x * v.x + u.y * v.y;
 
         /// <summary>To the collider's object, and to its Rigidbody's object where that is a parent.</summary>
         static void Deliver(Collider self, Collider other)
