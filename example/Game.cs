@@ -93,9 +93,9 @@ public static partial class Scenes
         Add<BulletButtonController>(pc.bulletButton, b => b.fireRate = 0.1f);
         pc.bulletButtonText = Label("BulletButtonText", pc.bulletButton);
         pc.fireButton = Ui("RocketButton", pc.allFireButtons, false);
-        pc.fireButtonText = Label("RocketButtonText", pc.fireButton);
+        pc.fireButtonText = Label("RocketButtonText", pc.fireButton, "Rockets\nx3");
         pc.mineButton = Ui("MineButton", pc.allFireButtons, false);
-        pc.mineButtonText = Label("MineButtonText", pc.mineButton);
+        pc.mineButtonText = Label("MineButtonText", pc.mineButton, "Mine\nx3");
         pc.missileGuidedButton = Ui("GuidedMissileButton", pc.allFireButtons, false);
         pc.pauseButton = Ui("PauseButton", canvas);
         pc.healthBarOuter = Ui("HealthBarOuter", canvas);
