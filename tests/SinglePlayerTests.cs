@@ -41,6 +41,15 @@ public class SinglePlayerTests
 
     static int Count(string name) => Engine.ActiveObjects().Count(o => o.name == name);
 
+    /// <summary>The enemy in play, put at that offset from the player, launches a missile from its pool; answers that missile.</summary>
+    static GameObject Launch(Play play, float dx = -12, float dy = -8)
+    {
+        Vector3 p = play.Obj("Player").transform.position;
+        play.Do(Invariant($"move EnemyPlane1 {p.x + dx} {p.y + dy}"), "call EnemyPlane1 enemyPlane.SpawnMissile");
+        Vector3 at = play.Obj("EnemyPlane1").transform.position;
+        return Engine.ActiveObjects().First(o => o.name.StartsWith("EnemyPlane1Missile") && o.transform.position.Equals(at));
+    }
+
     static GameObject Pointer(Component owner) =>
         (GameObject)owner.GetType().GetField("pointer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
 
@@ -87,6 +96,14 @@ public class SinglePlayerTests
         Assert.Equal(3, Count("bullet(Clone)"));
         Assert.Equal(2, Count("Missile(Clone)"));
         Assert.Equal("Rockets\nx2", enemy.Text("RocketButtonText"));
+
+        // Mission 5 starts with rockets; the red plane's rocket, fired at a 30° heading, misses it.
+        var rockets = Game(missionSets: 4);
+        Assert.Equal("Rockets\nx3", rockets.Text("RocketButtonText"));
+        rockets.Do("touch 1882.41 508.57 Began", "run 0.4", "call playerController.FireMissile", "run 0.02");
+        Assert.Equal(30, rockets.Obj("Player").transform.eulerAngles.z, 1);
+        Assert.Equal(1, Count("Missile(Clone)"));
+        Assert.Equal(3, Health(rockets), 3);
     }
 
     [Fact]
@@ -105,15 +122,21 @@ public class SinglePlayerTests
         play.Do(Invariant($"move {star.name} {player.x} {player.y + 15}"), "run 0.02");
         Assert.True(arrow.activeSelf);
         Assert.Equal(90, arrow.transform.eulerAngles.z, 1);
-        play.Do("move Player 200 200", "run 0.02");
-        Assert.InRange(GameObject.FindGameObjectWithTag("star").transform.position.x, 180, 220);
+        // Mirrored across an axis, 50 units apart: the star comes back.
+        play.Do(Invariant($"move {star.name} 25 0"), "move Player -25 0", "run 0.02");
+        Assert.InRange(GameObject.FindGameObjectWithTag("star").transform.position.x, -45, -5);
 
         Hit(play, "powerUp");
         Assert.True(play.Active("BulletButton"));
         Assert.Equal("Bullets\n x100", play.Text("BulletButtonText"));
-        play.Do("move powerUp 0 -100", "run 0.02");
-        Hit(play, "powerUp");
-        Assert.True(play.Active("MineButton") || play.Active("RocketButton") || Count("sheild(Clone)") == 1);
+        // Later ones pick at random; a shield, once it comes, is not broken by the power-up under it.
+        for (int i = 0; i < 30 && Count("sheild(Clone)") == 0; i++)
+        {
+            play.Do("move powerUp 0 -100", "run 0.02");
+            Hit(play, "powerUp");
+        }
+        play.Do("run 0.1");
+        Assert.Equal(1, Count("sheild(Clone)"));
     }
 
     [Fact]
@@ -132,10 +155,14 @@ public class SinglePlayerTests
         Assert.True(play.Active("EnemyPlane1"));
         Assert.True(play.Obj("EnemyPlane1").transform.position.x < play.Obj("Player").transform.position.x - 19);
 
-        play.Do("call EnemyPlane2 enemyPlane.SpawnMissile", "run 0.02");
-        Assert.True(Pointer(play.Get<EnemyMissilePointer>("EnemyPlane2Missile1")).activeSelf);
-        play.Do("call EnemyPlane1 enemyPlane.RocketFire");
+        play.Do("call EnemyPlane1 enemyPlane.SpawnMissile", "run 0.02");
+        Assert.True(Pointer(play.Get<EnemyMissilePointer>("EnemyPlane1Missile1")).activeSelf);
+        // A rocket fired at a 30° heading flies clear of its plane.
+        Vector3 at = play.Obj("Player").transform.position;
+        play.Obj("EnemyPlane1").transform.rotation = Quaternion.Euler(0, 0, 30);
+        play.Do(Invariant($"move EnemyPlane1 {at.x - 12} {at.y - 8}"), "call EnemyPlane1 enemyPlane.RocketFire", "run 0.02");
         Assert.True(play.Get<rocketPointer>("EnemyRocket(Clone)").enabled);
+        Assert.Equal("10", play.Text("ScorePlane"));
     }
 
     [Fact]
@@ -159,6 +186,7 @@ public class SinglePlayerTests
         Assert.Equal("HighScore 3", play.Text("HighScore"));
         Assert.Equal(3, PlayerPrefs.GetFloat("scoreStar"));
         Assert.True(play.Get<maincamerascript>("Main Camera").enabled);
+        Assert.Equal(-10, play.Obj("Main Camera").transform.position.z);
     }
 
     [Fact]
@@ -214,7 +242,11 @@ public class SinglePlayerTests
     {
         var play = Game();
         play.Do("ad Finished");
+        Hit(play, "powerUp");
+        play.Do("call playerController.GunFire");
         Die(play);
+        // A bullet still in flight that reaches the wreck does not bring it down again.
+        Hit(play, "bullet(Clone)");
         play.Do("run 2.1");
         Assert.True(play.Active("RespawnPanel"));
         play.Do("call AdsController.ShowAdsPanelForRespawn", "call AdsController.ShowRewardedAd");
@@ -222,6 +254,7 @@ public class SinglePlayerTests
         play.Do("call AdsController.ContinueGame", "run 0.1");
         Assert.Equal(3, Health(play), 3);
         Assert.True(play.Active("Player"));
+        Assert.False(play.Active("GameOverPanel"));
         Assert.Equal(1, Time.timeScale);
         play.Do("call playerController.pauseGame", "call AdsController.ShowAdsPanelForMission2", "call AdsController.ShowRewardedAd");
         Assert.Equal(1, PlayerPrefs.GetInt("Obj2"));
@@ -263,8 +296,8 @@ public class SinglePlayerTests
     public void EnemyMissileIsIgnoredByPlanesUntilArmed()
     {
         var play = Game();
-        play.Do("run 5.1", "call EnemyPlane2 enemyPlane.SpawnMissile");
-        GameObject missile = play.Obj("EnemyPlane2Missile1");
+        play.Do("run 5.1");
+        GameObject missile = Launch(play);
         MoveTo(play, "EnemyPlane1", missile);
         Assert.Equal("temp", missile.tag);
         Assert.Equal("0", play.Text("ScorePlane"));
@@ -280,9 +313,10 @@ public class SinglePlayerTests
     public void TwoEnemyMissilesMeetingCountTwoCollisions()
     {
         var play = Game(missionSets: 1);
-        play.Do("move Player 200 0", "call EnemyPlane2 enemyPlane.SpawnMissile", "call EnemyPlane2 enemyPlane.SpawnMissile", "run 0.02");
-        Assert.False(play.Active("EnemyPlane2Missile1"));
-        Assert.False(play.Active("EnemyPlane2Missile2"));
+        play.Do("run 5.1");
+        GameObject first = Launch(play);
+        play.Do("call EnemyPlane1 enemyPlane.SpawnMissile", "run 0.02");
+        Assert.False(first.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("Obj3"));
         Assert.Equal(0, play.Get<playerController>("Player").missileCollideCounter);
     }
@@ -291,12 +325,13 @@ public class SinglePlayerTests
     public void MissilesDownedByMinesCountInMissionSix()
     {
         var play = Game(missionSets: 5);
-        play.Do("run 1");
+        play.Do("run 5.1");
         for (int i = 0; i < 3; i++)
         {
-            play.Do("call EnemyPlane2 enemyPlane.SpawnMissile", "call playerController.FireMine");
-            MoveTo(play, "EnemyPlane2Missile1", play.Obj("mine(Clone)"));
-            Assert.False(play.Active("EnemyPlane2Missile1"));
+            GameObject missile = Launch(play);
+            play.Do("call playerController.FireMine");
+            MoveTo(play, missile.name, play.Obj("mine(Clone)"));
+            Assert.False(missile.activeSelf);
         }
         Assert.Equal(0, Count("mine(Clone)"));
         Assert.Equal(1, PlayerPrefs.GetInt("Obj1"));
@@ -306,37 +341,26 @@ public class SinglePlayerTests
     public void AnEnemyMissileGoesBackIntoItsPlanesPoolAfterItsLifetime()
     {
         var play = Game();
-        play.Do("move Player 200 0", "call EnemyPlane2 enemyPlane.SpawnMissile", "run 7.9");
-        Assert.True(play.Active("EnemyPlane2Missile1"));
+        play.Do("run 5.1");
+        GameObject missile = Launch(play, -200, 0);
+        play.Do("run 7.9");
+        Assert.True(missile.activeSelf);
         play.Do("run 0.2");
-        Assert.False(play.Active("EnemyPlane2Missile1"));
-        play.Do("call EnemyPlane2 enemyPlane.SpawnMissile");
-        Assert.True(play.Active("EnemyPlane2Missile1"));
-        Assert.Equal("temp", play.Obj("EnemyPlane2Missile1").tag);
-        Assert.Equal(play.Obj("EnemyPlane2").transform.position, play.Obj("EnemyPlane2Missile1").transform.position);
+        Assert.False(missile.activeSelf);
+        Assert.Equal("temp", Launch(play, -200, 0).tag);
     }
 
     [Fact]
     public void RocketMarkerShowsAgainWhenTheRocketLeavesTheScreen()
     {
         var play = Game();
-        play.Do("run 1", "call EnemyPlane2 enemyPlane.RocketFire");
+        play.Do("run 5.1", "call EnemyPlane1 enemyPlane.RocketFire");
         Vector3 p = play.Obj("Player").transform.position;
         play.Do(Invariant($"move EnemyRocket(Clone) {p.x} {p.y + 5}"), "run 0.02");
         GameObject marker = Pointer(play.Get<rocketPointer>("EnemyRocket(Clone)"));
         Assert.False(marker.activeSelf);
         play.Do(Invariant($"move EnemyRocket(Clone) {p.x} {p.y + 12}"), "run 0.02");
         Assert.True(marker.activeSelf);
-    }
-
-    [Fact]
-    public void AStarFiftyUnitsAcrossAnAxisComesBackToThePlayer()
-    {
-        var play = Game();
-        play.Do("move Player 25 0", "move star -25 0", "run 0.02");
-        GameObject star = GameObject.FindGameObjectWithTag("star");
-        Assert.Equal("star(Clone)", star.name);
-        Assert.InRange(star.transform.position.x, 5, 46);
     }
 
     [Fact]
