@@ -22,7 +22,7 @@ public class playerController : MonoBehaviour
 	public GameObject panel, mineButton, fireButton, missileGuidedButton, pausePanel, pauseButton, BigExplosion;
 	public GameObject muteBtn, unmuteBtn, bullet, bulletButton, healthBarInner, healthBarOuter;
 	float pSpeed;
-	public int powerUpCounter, missileCollideCounter;
+	public int powerUpCounter, missileCollideCounter, missileHitCounter;
 	public Text scoreTextStar, scoreTextPlane, highScore, yourScore;
 	public Text fireButtonText, bulletButtonText, timeText, mineButtonText, pausePanelText1, pausePanelText2, pausePanelText3;
 	public Text missionSetText;
@@ -43,10 +43,9 @@ public class playerController : MonoBehaviour
 	GameObject clone1, clone2, clone3;
 	bool controlBool;
 	/// <summary>
-	/// Overwritten in Start from the saved layout choice. This value is only the right-hand
-	/// default.
+	/// Set in Start from the saved layout choice.
 	/// </summary>
-	Vector2 controlPos = new Vector2((4*Screen.width)/5f, (2*Screen.height)/7f);
+	Vector2 controlPos;
 	public Transform flameEffect1, flameEffect2;
 
 
@@ -441,13 +440,13 @@ public class playerController : MonoBehaviour
 				}
 				else
 				{
-						// Mission 7 reuses missileCollideCounter to count missile hits survived.
+						// Mission 7 counts missile hits survived in missileHitCounter.
 						// The objective needs two hits that leave the plane alive.
 						switch (PlayerPrefs.GetInt ("missionNumber")) {
 						case 7:
 							if (PlayerPrefs.GetInt ("Obj1") != 1) {
-								missileCollideCounter++;
-								if (missileCollideCounter == 2) {
+								missileHitCounter++;
+								if (missileHitCounter == 2) {
 									PlayerPrefs.SetInt ("Obj1", 1);
 									ObjectiveComplete ();
 								}

@@ -322,6 +322,21 @@ public class SinglePlayerTests
     }
 
     [Fact]
+    public void MissileHitsSurvivedInMissionEightAreCountedApartFromMissileCollisions()
+    {
+        var play = Game(missionSets: 7);
+        play.Do("run 5.1");
+        Launch(play);
+        play.Do("call EnemyPlane1 enemyPlane.SpawnMissile", "run 0.02");
+        Hit(play, Launch(play).name);
+        Launch(play, -200, 0);
+        play.Do("run 3");
+        Hit(play, Launch(play).name);
+        Assert.True(Health(play) > 0);
+        Assert.Equal(1, PlayerPrefs.GetInt("Obj1"));
+    }
+
+    [Fact]
     public void MissilesDownedByMinesCountInMissionSix()
     {
         var play = Game(missionSets: 5);
