@@ -4,11 +4,12 @@ public class EnemyMissilePointer : MonoBehaviour {
 
 	public GameObject pointerPrefab;
 	private GameObject pointer;
-	private Vector3 transformScreenPos,playerScreenPos = new Vector3 (Screen.width/2, Screen.height/2 , 0);
+	private Vector3 transformScreenPos,playerScreenPos;
 	float width,height;
 
 	// Use this for initialization
 	void Start () {
+		playerScreenPos = new Vector3 (Screen.width/2, Screen.height/2 , 0);
 		width = 10*Screen.width / 21 ;
 		height = 10*Screen.height / 21;
 		pointer = Instantiate (pointerPrefab);

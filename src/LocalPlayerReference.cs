@@ -24,8 +24,8 @@ public class LocalPlayerReference : MonoBehaviour
     {
         playerLeftText.gameObject.SetActive(true);
         playerLeftText.text = pname + " left the game!";
-        // The leave notice is hidden again after three seconds; a second leave inside that time
-        // starts a further timer.
+        // The leave notice is hidden again three seconds after the last leave.
+        StopAllCoroutines();
         StartCoroutine(DisablePlayerLeftText());
     }
 

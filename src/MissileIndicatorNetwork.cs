@@ -16,7 +16,7 @@ public class MissileIndicatorNetwork : NetworkBehaviour
     GameObject pointer;
 
     //Indicator logic
-    Vector3 playerScreenPos = new Vector3(Screen.width / 2, Screen.height / 2, 0);
+    Vector3 playerScreenPos;
     Vector3 transformScreenPos;
 
     float width;
@@ -25,6 +25,7 @@ public class MissileIndicatorNetwork : NetworkBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        playerScreenPos = new Vector3(Screen.width / 2, Screen.height / 2, 0);
         // Half-extents of the inner box are 10/21 of the screen; at 1920 wide that is 914 px
         // either side of centre.
         width = (10 * Screen.width) / 21;

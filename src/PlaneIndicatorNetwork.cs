@@ -6,7 +6,7 @@ public class PlaneIndicatorNetwork : MonoBehaviour {
 
     public GameObject pointerPrefab;
     private GameObject pointer;
-    private Vector3 playerScreenPos = new Vector3(Screen.width / 2, Screen.height / 2, 0);
+    private Vector3 playerScreenPos;
     private Vector3 transformScreenPos;
 
     private float width;
@@ -22,6 +22,7 @@ public class PlaneIndicatorNetwork : MonoBehaviour {
 
         yield return new WaitForSeconds(4f);
 
+        playerScreenPos = new Vector3(Screen.width / 2, Screen.height / 2, 0);
         width = 10 * Screen.width / 21;
         height = 10 * Screen.height / 21;
 

@@ -12,7 +12,7 @@ public class PlayerController_Network : MonoBehaviour {
     public float speed; // speed of plane
     public float rotSpeed; // rotating speed of plane
     private Quaternion q; // rotation implementation
-    private Vector2 controlPos = new Vector2(4 * Screen.width / 5f, 2 * Screen.height / 7f);
+    private Vector2 controlPos; // set in Start
 
     private bool controlBool;
 

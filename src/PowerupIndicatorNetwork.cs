@@ -11,12 +11,13 @@ public class PowerupIndicatorNetwork : MonoBehaviour
 
     GameObject[] powerUps;
     List<GameObject> pointers = new List<GameObject>();
-    Vector3 playerScreenPos = new Vector3(Screen.width / 2, Screen.height / 2, 0);
+    Vector3 playerScreenPos;
     float width;
     float height;
 
     void Start()
     {
+        playerScreenPos = new Vector3(Screen.width / 2, Screen.height / 2, 0);
         width = 10 * Screen.width / 21;
         height = 10 * Screen.height / 21;
         powerUps = GameObject.FindGameObjectsWithTag("powerUp");

@@ -11,14 +11,10 @@ public class rocketPointer : MonoBehaviour {
     GameObject pointer;
     Vector3 transformScreenPos;
     /// <summary>
-    /// The field initializer reads the screen size once, when the component is created, so after a
-    /// resolution change the centre is stale. Integer division drops the half pixel, so a width of
-    /// 1921 gives 960.
+    /// The screen centre, read in Start with the box size. Integer division drops the half pixel,
+    /// so a width of 1921 gives 960.
     /// </summary>
-    Vector3 playerScreenPos = new Vector3(
-                      Screen.width / 2,
-                                     Screen.height / 2,
-                                                    0);
+    Vector3 playerScreenPos;
 
     int counter;
     public int blinkSpeed;
@@ -27,6 +23,7 @@ public class rocketPointer : MonoBehaviour {
 
     // Use this for initialization
     void Start() {
+        playerScreenPos = new Vector3(Screen.width / 2, Screen.height / 2, 0);
         // This is the half-width of the box that counts as on screen, 9.5/21 of the screen. At
         // 1920 pixels it is about 868.6, which keeps the marker roughly 91 pixels inside each
         // edge.

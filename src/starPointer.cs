@@ -15,13 +15,10 @@ public class starPointer : MonoBehaviour {
     Vector3 transformScreenPos;
 
     /// <summary>
-    /// This is captured once when the component is created, as in rocketPointer. Integer division
+    /// The screen centre, taken each frame in Update like the margins there. Integer division
     /// halves an odd pixel size downward.
     /// </summary>
-    Vector3 playerScreenPos = new Vector3(
-                      Screen.width / 2,
-                                     Screen.height / 2,
-                                                    0);
+    Vector3 playerScreenPos;
     // Use this for initialization
     void Start() {
         player = GameObject.FindGameObjectWithTag("Player");
@@ -43,6 +40,7 @@ public class starPointer : MonoBehaviour {
         }
     }
     void Update() {
+        playerScreenPos = new Vector3(Screen.width / 2, Screen.height / 2, 0);
         transformScreenPos = Camera.main.WorldToScreenPoint(transform.position);
 
         // 10 * Screen.width is int arithmetic before the division, so at 1920 the half-width is

@@ -256,6 +256,8 @@ namespace UnityEngine
             return co;
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner) => coroutines.RemoveAll(co => co.owner == owner);
+
         /// <summary>Runs a coroutine to its next yield; false once it has finished.</summary>
         static bool Advance(Coroutine co)
         {

@@ -202,6 +202,7 @@ namespace UnityEngine
         [NonSerialized] internal bool awoken, started, live;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+        public void StopAllCoroutines() => Engine.StopCoroutines(this);
     }
 
     public class Transform : Component, IEnumerable
