@@ -203,8 +203,7 @@ using UnityEngine.UI;
 
     void Explosion()
     {
-        GameObject explosionClone;
-        explosionClone = Instantiate(BigExplosion, transform.position, Quaternion.identity) as GameObject;
+        GameObject explosionClone = Instantiate(BigExplosion, transform.position, Quaternion.identity);
         Destroy(explosionClone, 3f);
     }
        

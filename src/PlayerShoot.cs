@@ -36,7 +36,7 @@ public class PlayerShoot : NetworkBehaviour {
             switchFire = true;
         }
         // Create the Bullet from the Bullet Prefab
-        GameObject bullet = (GameObject)Instantiate(
+        GameObject bullet = Instantiate(
             bulletPrefab,
             transform.position + transform.right*2 + switchValue,
             transform.rotation);
@@ -59,7 +59,7 @@ public class PlayerShoot : NetworkBehaviour {
     public void CmdFireMine()
     {
         // Create the mine from the mine prefab
-        GameObject mine = (GameObject)Instantiate(
+        GameObject mine = Instantiate(
             minePrefab,
             transform.position - transform.right * 1.5f,
             transform.rotation);
@@ -77,7 +77,7 @@ public class PlayerShoot : NetworkBehaviour {
     public void CmdFireMissile()
     {
         // Create the missile from the missile prefab
-        GameObject missile = (GameObject)Instantiate(
+        GameObject missile = Instantiate(
             missilePrefab,
             transform.position + transform.right * 1.2f,
             transform.rotation);
@@ -95,7 +95,7 @@ public class PlayerShoot : NetworkBehaviour {
     public void CmdFireRocket()
     {
         // Create the rocket from the rocket prefab
-        GameObject rocket = (GameObject)Instantiate(
+        GameObject rocket = Instantiate(
             rocketPrefab,
             transform.position + transform.right * 1.2f,
             transform.rotation);
@@ -112,7 +112,7 @@ public class PlayerShoot : NetworkBehaviour {
     [Command]
     public void CmdFireSheild(){
         // Create the sheild from the sheild prefab
-        GameObject sheild = (GameObject)Instantiate(
+        GameObject sheild = Instantiate(
             sheildPrefab,
             transform.position,
             Quaternion.identity);

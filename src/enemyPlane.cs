@@ -268,10 +268,10 @@ public class enemyPlane : MonoBehaviour {
 	public void GunFire(){
 		GameObject shot;
 		if (!switchFire) {
-			shot = Instantiate (bullet, transform.position + transform.right + (transform.up / 2.5f), transform.rotation) as GameObject;
+			shot = Instantiate (bullet, transform.position + transform.right + (transform.up / 2.5f), transform.rotation);
 			switchFire = true;
 		} else {
-			shot = Instantiate (bullet, transform.position + transform.right - (transform.up / 2.5f), transform.rotation) as GameObject;
+			shot = Instantiate (bullet, transform.position + transform.right - (transform.up / 2.5f), transform.rotation);
 			switchFire = false;
 		}
 

@@ -722,7 +722,7 @@ public class playerController : MonoBehaviour
 		}
 		Highscore ();
 		highScore.text = "HighScore " + PlayerPrefs.GetFloat("Highscore");
-		yourScore.text = string.Empty + (int)(scoreStar + scorePlane + scoreTime);
+		yourScore.text = string.Empty + (scoreStar + scorePlane + scoreTime);
 		panel.SetActive (true);
 		timeText.enabled = false;
 		// Deactivating the player stops its Update, LateUpdate and coroutines.

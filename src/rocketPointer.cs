@@ -29,7 +29,7 @@ public class rocketPointer : MonoBehaviour {
         // edge.
         width = 9.5f * Screen.width / 21;
         height = 9.5f * Screen.height / 21;
-        pointer = Instantiate(pointerPrefab) as GameObject;
+        pointer = Instantiate(pointerPrefab);
         // Passing false keeps the prefab's local layout values instead of preserving its world
         // position under the canvas. This needs an object named "Canvas" in the scene.
         pointer.transform.SetParent(GameObject.Find("Canvas").transform, false);

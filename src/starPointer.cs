@@ -22,7 +22,7 @@ public class starPointer : MonoBehaviour {
     // Use this for initialization
     void Start() {
         player = GameObject.FindGameObjectWithTag("Player");
-        pointer = Instantiate(pointerPrefab) as GameObject;
+        pointer = Instantiate(pointerPrefab);
         pointer.transform.SetParent(GameObject.Find("Canvas").transform, false);
     }
     void LateUpdate() {
