@@ -936,10 +936,9 @@ public class LoadSceneOnClick : MonoBehaviour
 
     void Quotes()
     {
-        int num;
         // The integer Random.Range excludes its upper bound, so it returns 0–24, one for each
         // branch below. Some quotes appear twice, which doubles their odds.
-        num = Random.Range(0, 25);
+        int num = Random.Range(0, 25);
         if (num == 0)
         {
             quotes.text = "\"In war there is no prize for the runner-up.\"";

@@ -46,7 +46,7 @@ public class MissileIndicatorNetwork : NetworkBehaviour
         if (pointer == null)
         {
             // Turning the script off stops Update from reaching a null pointer.
-            GetComponent<MissileIndicatorNetwork>().enabled = false;
+            enabled = false;
         }
     }
 

@@ -28,7 +28,7 @@ public class ShakeCamera : MonoBehaviour {
             GetComponent<maincamerascript>().enabled=true;
             counter=0;
             shakeBool=false;
-            GetComponent<ShakeCamera>().enabled=false;
+            enabled=false;
         }
     }
 }
