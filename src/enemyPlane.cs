@@ -6,7 +6,7 @@ public class enemyPlane : MonoBehaviour {
 
 
 	private GameObject target;
-	private float angle,timecounter=0,timel,enemyAngle;
+	private float angle,lastMissileTime=0,missileWait,enemyAngle;
 	public float mRotspeed;
 	public float Mspeed,fireRate;
 	private float nextFire=0.0f;
@@ -31,7 +31,7 @@ public class enemyPlane : MonoBehaviour {
 	float targetDistance;
 	void Start () {
 		
-		timel = Random.Range(5,10);
+		missileWait = Random.Range(5,10);
 		GameObject gameControllerObject = GameObject.FindWithTag ("Player");
 		if (gameControllerObject != null) {
 			gameController = gameControllerObject.GetComponent <playerController>();
@@ -44,12 +44,12 @@ public class enemyPlane : MonoBehaviour {
 	void Update () {
 		targetDistance = (target.transform.position - transform.position).sqrMagnitude;
 
-		if (Time.time > timecounter + timel && targetDistance > 60) {
-			timecounter = Time.time;
-			timel = Random.Range(5,8);
+		if (Time.time > lastMissileTime + missileWait && targetDistance > 60) {
+			lastMissileTime = Time.time;
+			missileWait = Random.Range(5,8);
 			SpawnMissile ();
 			if (missileCounter == 2) {
-				timel = Random.Range(10,13);
+				missileWait = Random.Range(10,13);
 				missileCounter = 0;
 			}
 		}
