@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The main menu's jobs, played through the example's commands.</summary>
+/// <summary>The main menu as a player uses it, through the example's commands.</summary>
 public class MenuTests
 {
     static readonly string[] Planes = { "Red", "Blue", "Enemy", "Green", "Black" };
